@@ -1,0 +1,4 @@
+public interface IProp
+{
+    void PropDetailInfo(PropTotalInfo info);
+}

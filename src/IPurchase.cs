@@ -1,0 +1,6 @@
+public interface IPurchase
+{
+    void onPurchaseSuccessed(int type);
+
+    void onPurchaseFailed();
+}

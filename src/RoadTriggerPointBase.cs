@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the trigger points that the road holds.
+/// </summary>
+public class RoadTriggerPointBase : MonoBehaviour
+{
+}

@@ -1,0 +1,5 @@
+public enum TaskState
+{
+    Achieve,
+    Day
+}

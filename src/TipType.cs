@@ -1,0 +1,6 @@
+public enum TipType
+{
+    Activity,
+    ConfirmCancle,
+    Confirm
+}

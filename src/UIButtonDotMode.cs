@@ -1,0 +1,6 @@
+public enum UIButtonDotMode
+{
+    Stronger,
+    Get,
+    Using
+}
