@@ -29,6 +29,8 @@ public class FreeTwoPackagePanel : UIBoxBase
         GConOB.SureBtn = this.GetElement<UIButton>("SureBtn");        
         GConOB.SureBtn.OnBindEventClick(ButtonClick);        
         
+        GConOB.CancelBtn = this.GetElement<UIButton>("CancelBtn");
+        GConOB.CancelBtn.OnBindEventClick(ButtonClick);
                 
         //圖片        
         GConOB.BGTitle = this.GetElement<UIImage>("BGTitle");        
