@@ -263,7 +263,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
                 }
                 else if (MonoSingleton<GiftManager>.Instance.giftState == EnumDataDef.GiftState.CharacterXiaodaidai)
                 {
-                    roleId = 4101;
+                    roleId = 5101;
                 }
                 MonoSingleton<GiftManager>.Instance.RemoveRoleGift(roleId);
             }
