@@ -110,6 +110,7 @@ public class RushModPanel : UIBoxBase,IProp
         }
         ShowPanel<CommonPanel>();
         RefreshOnShowRole();
+        StartCoroutine(ChangeRole());
         // Registered here and removed in OnHide so prop notifications reach only a visible panel.
         MonoSingleton<PropManager>.Instance.RegisterNotify(this);
         // Flag is cleared after granting so the reward is given once, not on every show.
