@@ -153,7 +153,9 @@ public static class Program
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
-            list += (i == 0 ? ": " : ", ") + child.name + " " + child.position + (child.gameObject.activeSelf ? "" : " (off)");
+            AudioSource audio = child.gameObject.GetComponentIfAny<AudioSource>();
+            list += (i == 0 ? ": " : ", ") + child.name + " " + child.position + (child.gameObject.activeSelf ? "" : " (off)")
+                + (audio != null && audio.isPlaying ? " playing " + audio.clip.name : "");
         }
         return list;
     }
