@@ -120,7 +120,12 @@ public static class Program
         Console.WriteLine("level:");
         foreach (GameObject root in Engine.Roots.Where(r => r.name != "UIRoot" && !r.dontDestroy))
         {
-            Console.WriteLine("  " + root.name + " " + root.transform.position + Children(root.transform));
+            Collider trigger = root.GetComponentIfAny<Collider>();
+            Animation anim = root.GetComponentIfAny<Animation>();
+            Console.WriteLine("  " + root.name + " " + root.transform.position
+                + (trigger != null ? (trigger.enabled ? " trigger on" : " trigger off") : "")
+                + (anim != null ? (anim.isPlaying ? " spring playing" : " spring at " + anim.sampledTime.ToString("F2")) : "")
+                + Children(root.transform));
         }
     }
 
