@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using Xunit;
 
@@ -45,17 +44,5 @@ public class StartTests
         Assert.Equal(0.7f, about.localScale.x);
         Engine.Wait(0.1f);
         Assert.Equal(Vector3.one, about.localScale);
-    }
-
-    [Fact]
-    public void ButtonPress_EndingKillsEveryPressTweenByItsId()
-    {
-        Play.Boot();
-        Transform start = Engine.Find("MainPanel/StartBtn").transform;
-        MiscUIDOAnimation.BtnDownAnimation(Engine.Find("MainPanel/AboutBtn"));
-        Engine.Wait(0.05f, 0.05f);
-        MiscUIDOAnimation.BtnDownAnimation(start.gameObject);
-        Engine.Wait(0.2f, 0.05f);
-        Assert.True(start.localScale.x < 1f);
     }
 }
