@@ -24,11 +24,7 @@ public class AudioManager : SingletonNoMono<AudioManager>
         }
         else
         {
-            Transform found = null;
-            for (int i = 0; i < parent.childCount && found == null; i++)
-            {
-                found = parent.GetChild(i).name == name ? parent.GetChild(i) : null;
-            }
+            Transform found = parent.Find(name);
             source = found != null ? found.GetComponent<AudioSource>() : new GameObject(name).AddComponent<AudioSource>();
             if (once && source.isPlaying)
             {
