@@ -39,11 +39,11 @@ public class GiftControlObject
     private readonly List<int> effectIds = new List<int>();
 
     /// <summary>
-    /// A reused panel starts clean: no pending reward timer, effects or latches; ppInfo stays.
+    /// A reused panel starts clean: no pending reward timer or latches; ppInfo stays, and StartEffect
+    /// replaces the effects.
     /// </summary>
     public void Init(UIBoxBase panel)
     {
-        StopEffect();
         ShowTime = null;
         propDictionary = null;
         SureClick = false;

@@ -131,6 +131,7 @@ public class GiftTests : IProp
         Listen();
         Gifts.GetThirdPassFirstWinGift();
         Assert.Equal(0f, Time.timeScale);
+        Assert.True(Play.Shown("FreeTwoPackagePanel/BG/Effect/UI_gift_light"));
         Play.Click("FreeTwoPackagePanel/SureBtn");
         Assert.Equal(20, Play.Prop(10042));
         Assert.Contains(3123, props);
