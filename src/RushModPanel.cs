@@ -96,7 +96,6 @@ public class RushModPanel : UIBoxBase,IProp
         base.OnShow();
         // 0 means the activity check has not answered yet; the callback sets 1 or -1.
         ActivityOnlineFlag = 0;
-        CheckGuideStep();
         {
             AudioManager.Instance.PlayAudio("UI_common_open", DataCenter.Instance.PlayerData.UICameraTrans, false, false, EnumDataDef.AudioType.Sound);
             AudioManager.Instance.PlayAudio("UI_main", DataCenter.Instance.PlayerData.UICameraTrans, true, false, EnumDataDef.AudioType.BgMusic);
@@ -110,6 +109,7 @@ public class RushModPanel : UIBoxBase,IProp
         }
         ShowPanel<CommonPanel>();
         RefreshOnShowRole();
+        CheckGuideStep();
         StartCoroutine(ChangeRole());
         // Registered here and removed in OnHide so prop notifications reach only a visible panel.
         MonoSingleton<PropManager>.Instance.RegisterNotify(this);
@@ -174,8 +174,7 @@ public class RushModPanel : UIBoxBase,IProp
             {
                 // Integer division turns the role ID into a step count from role 3101, e.g.
                 // 5101/1000 - 3 = 2 presses of LeftBtn, 2101 gives -1, so one press of RightBtn.
-                // This runs from OnShow before RefreshOnShowRole, so OnshowRoleID still holds what
-                // OnHide left (0 gives -3).
+                // This runs from OnShow after RefreshOnShowRole, so OnshowRoleID is the role on show.
                 int startClick = OnshowRoleID / 1000 - 3;
                 GuidStep14StartCharacter guide14;
                 if (startClick > 0)

@@ -217,7 +217,7 @@ public class RushModTests
         Play.Click("MainPanel/StartBtn");
         Play.Click("RushModPanel/RoleChoose/RightBtn");
         Play.Click("RushModPanel/RoleChoose/RightBtn");
-        Play.Click("RushModPanel/RoleChoose/RightBtn");
+        Assert.Equal(3101, ShownRole);
         Play.Click("RushModPanel/RoleChoose/UpRolebtn");
         Play.Click("TipPanel/CancelBtn");
         Assert.Equal(0, Play.Player.GuideGroup[4]);
