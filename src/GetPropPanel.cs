@@ -22,7 +22,7 @@ public class GetPropPanel : UIBoxBase
         GetElement<UIImage>("Title").SetSprit(ObjectLoader.GetSpriteBySpriteHolder(info.imagePath + info.titleName));
         foreach (GameObject item in items)
         {
-            Destroy(item);
+            item.SetActive(false);
         }
         items.Clear();
         foreach (KeyValuePair<int, int> prop in info.props)

@@ -7,6 +7,8 @@ using UnityEngine.UI;
 public class RenderIdleUnit
 {
     public RenderTexture pTexture;
+    /// <summary>The stage in the level, used by every unit made until one releases it.</summary>
+    private static GameObject sharedStage;
     private readonly GameObject stage;
 
     public RenderIdleUnit(RawImage image)
@@ -14,7 +16,11 @@ public class RenderIdleUnit
         pTexture = new RenderTexture();
         pTexture.name = "IdleTexture";
         image.texture = pTexture;
-        stage = new GameObject("IdleStage");
+        if (!sharedStage)
+        {
+            sharedStage = new GameObject("IdleStage");
+        }
+        stage = sharedStage;
     }
 
     /// <summary>

@@ -59,10 +59,19 @@ public class UIBoxBase : MonoBehaviour
     }
 
     /// <summary>
-    /// A copy of the template beside it, under the given name.
+    /// The element of that name beside the template (the template itself when it has that name);
+    /// a copy of the template under that name when there is none yet.
     /// </summary>
     public T AddElement<T>(GameObject template, string name) where T : Component
     {
+        Transform parent = template.transform.parent;
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            if (parent.GetChild(i).name == name)
+            {
+                return parent.GetChild(i).GetComponent<T>();
+            }
+        }
         GameObject go = Object.Instantiate(template);
         go.name = name;
         go.transform.SetParent(template.transform.parent);

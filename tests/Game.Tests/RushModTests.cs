@@ -10,6 +10,20 @@ public class RushModTests
         get { return DataCenter.Instance.RoleDataHandle.curRoleID; }
     }
 
+    static void AssertOneStageAndOneDotPerRole_OneLit()
+    {
+        Transform list = Engine.Find("RushModPanel/RoleChoose/RoleList").transform;
+        int lit = 0;
+        for (int i = 0; i < list.childCount; i++)
+        {
+            Transform dot = list.GetChild(i);
+            lit += dot.childCount == 1 && dot.GetChild(0).gameObject.activeSelf ? 1 : 0;
+        }
+        Assert.Equal(1, lit);
+        Assert.Equal(DataCenter.Instance.RoleDataHandle.RoleStateDic.Count, list.childCount);
+        Assert.Single(Engine.Roots, root => root.name == "IdleStage");
+    }
+
     static void Open(int role = 1101)
     {
         Play.Boot();
@@ -29,14 +43,7 @@ public class RushModTests
         {
             Assert.NotNull(Engine.Find("IdleStage/" + model));
         }
-        Transform list = Engine.Find("RushModPanel/RoleChoose/RoleList").transform;
-        int lit = 0;
-        for (int i = 0; i < list.childCount; i++)
-        {
-            Transform dot = list.GetChild(i);
-            lit += dot.childCount == 1 && dot.GetChild(0).gameObject.activeSelf ? 1 : 0;
-        }
-        Assert.Equal(1, lit);
+        AssertOneStageAndOneDotPerRole_OneLit();
         Assert.True(Play.Shown("CommonPanel"));
         Assert.False(Play.Shown("RushModPanel/TouShuBtn"));
         Assert.True(new RandomLogic().RandomArrayEffect(Play.Player.DailyNum));
@@ -133,6 +140,8 @@ public class RushModTests
         Open(2101);
         Play.Click("RushModPanel/BeginBtn");
         Assert.Equal("66", Play.Text("RolePackagePanel/ID"));
+        Play.Click("RolePackagePanel/CancelBtn");
+        AssertOneStageAndOneDotPerRole_OneLit();
 
         Open(3101);
         Play.Player.GoodsIDList.Remove(65);
@@ -164,6 +173,8 @@ public class RushModTests
         Assert.True(Play.Shown("MainPanel"));
         Assert.False(Play.Shown("CommonPanel"));
         Assert.Null(Engine.Find("IdleStage"));
+        Play.Click("MainPanel/StartBtn");
+        AssertOneStageAndOneDotPerRole_OneLit();
     }
 
     [Fact]
