@@ -354,7 +354,7 @@ namespace UnityEngine
     {
         public static string loadedLevelName = "";
         public static string persistentDataPath = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGame");
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "RunnerGame");
     }
 
     public class Camera : Behaviour

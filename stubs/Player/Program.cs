@@ -18,7 +18,7 @@ public static class Program
         Engine.Reset(args.Length > 0 ? args[0] : "MainMenu");
         new GameObject("GameInterface").AddComponent<GameInterface>();
         Engine.Step(Frame);
-        Console.WriteLine("scene " + Application.loadedLevelName + "; commands: click <path>, wait <seconds>, screen, gift <GiftState>, pad <time> <x,y,z>..., touch <pad>, quit");
+        Console.WriteLine("scene " + Application.loadedLevelName + "; commands: click <path>, wait <seconds>, screen, gift <GiftState>, pad <time> <x,y,z>..., touch <pad>, reset <pad>, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -68,13 +68,21 @@ public static class Program
                 Pad(words);
                 break;
             case "touch":
+            case "reset":
                 GameObject pad = Engine.Find(words[1]);
                 if (pad == null)
                 {
                     Console.WriteLine("no pad " + words[1]);
                     break;
                 }
-                Engine.Trigger(pad, SingletonNoMono<RoleService>.Instance.GetRunningRole().GetItemBox);
+                if (words[0] == "touch")
+                {
+                    Engine.Trigger(pad, SingletonNoMono<RoleService>.Instance.GetRunningRole().GetItemBox);
+                }
+                else
+                {
+                    pad.GetComponent<GoToTargetTriggerPoint>().Reset();
+                }
                 Engine.Step(Frame);
                 break;
             default:
