@@ -8,19 +8,17 @@ public class RenderIdleUnit
 {
     public RenderTexture pTexture;
     /// <summary>The stage in the level, used by every unit made until one releases it.</summary>
-    private static GameObject sharedStage;
-    private readonly GameObject stage;
+    private static GameObject stage;
 
     public RenderIdleUnit(RawImage image)
     {
         pTexture = new RenderTexture();
         pTexture.name = "IdleTexture";
         image.texture = pTexture;
-        if (!sharedStage)
+        if (!stage)
         {
-            sharedStage = new GameObject("IdleStage");
+            stage = new GameObject("IdleStage");
         }
-        stage = sharedStage;
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ public class UIBoxBase : MonoBehaviour
         }
         GameObject go = Object.Instantiate(template);
         go.name = name;
-        go.transform.SetParent(template.transform.parent);
+        go.transform.SetParent(parent);
         return go.GetComponent<T>();
     }
 
