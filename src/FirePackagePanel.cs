@@ -66,14 +66,14 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         // it is shown.
         PurchaseManager.Instance.RegisterNotify(this);
         // The coroutine runs on GameInterface, not on this panel. The level is paused 0.1 seconds
-        // after the panel shows, measured in scaled time by WaitForSeconds.
+        // after the panel shows, measured in scaled time by WaitForSeconds, if it is still shown.
         GameInterface.Instance.StartCoroutine(StartMethod(0.1f)); 
     }     
 
     IEnumerator StartMethod(float clipLength)
      {
         yield return new WaitForSeconds(clipLength);
-        if (Application.loadedLevelName == "GameScreen")
+        if (Application.loadedLevelName == "GameScreen" && pIsShow)
         {
             GameSceneManager.Instance.GameStop();
         }

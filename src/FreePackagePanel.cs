@@ -158,10 +158,10 @@ using System;using UnityEngine;using System.Collections;using System.Collections
 
     public void FreePackageSendCoods()
     {
-		var dictionary = ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem;
+		var dictionary = new Dictionary<int, int>(ConfigDataT<Shopdata>.dataMap[GConOB.ppInfo.ShopID].getItem);
 
         // When GameInSideAct_Function returns 0, item 10046 is granted with an amount of 0. The
-        // key is written only if the bundle already contains it.
+        // key is written only if the bundle already contains it, in this copy of the shop row.
         if(SingletonNoMono<SystemCaller>.Instance.GameInSideAct_Function() == 0)
         {       
 	        if(dictionary.ContainsKey(10046))

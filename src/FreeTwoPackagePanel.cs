@@ -80,18 +80,19 @@ public class FreeTwoPackagePanel : UIBoxBase
             GameSceneManager.Instance.GameContinue();
         }           
             
-        GConOB.SureClick = false;           
-        
         OnHide_Init();             
+        
+        GConOB.SureClick = false;           
     }    
     
     private void OnHide_Init ()    
     {        
         GConOB.StopEffect();
         
-        // Runs on every hide, whatever closed the panel, and before the gift state changes,
-        // because the state is read afterwards.
-        GameFinishPackageSendCoods();
+        // Grants the row on a hide that Sure has not granted already, whatever closed the panel,
+        // and before the gift state changes, because the state is read afterwards.
+        if (!GConOB.SureClick)
+            GameFinishPackageSendCoods();
         
         // The states are exclusive, so at most one follow-up gift is started. Any other state
         // starts none.
@@ -180,7 +181,7 @@ public class FreeTwoPackagePanel : UIBoxBase
     {        
         if(go.name.Equals ("SureBtn")) 
         {       
-            // One grant per show. The latch is reset in OnShow_Init and OnHide.
+            // One grant per show. The latch is reset in OnShow_Init and at the end of OnHide.
             if(!GConOB.SureClick)
             {
                 GConOB.SureClick = true;

@@ -23,7 +23,7 @@ public class GiftTests : IProp
     }
 
     [Fact]
-    public void Fire_ShowsTheLargeArt_PausesATenthAfter_AndCancelClosesAndResumes()
+    public void Fire_ShowsTheLargeArt_PausesATenthAfter_AndCancelClosesAndResumes_EvenWithinThatTenth()
     {
         Play.Boot("GameScreen");
         Gifts.ChangeGiftState(GiftState.PassWinUnFreeGift);
@@ -35,6 +35,11 @@ public class GiftTests : IProp
         Assert.Equal(0f, Time.timeScale);
         Play.Click("FirePackagePanel/CancelBtn");
         Assert.False(Play.Shown("FirePackagePanel"));
+        Assert.Equal(1f, Time.timeScale);
+
+        Gifts.ChangeGiftState(GiftState.PassWinUnFreeGift);
+        Play.Click("FirePackagePanel/CancelBtn");
+        Engine.Wait(0.15f);
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -125,7 +130,7 @@ public class GiftTests : IProp
     }
 
     [Fact]
-    public void FreeTwo_SureGrantsAndMakesPet50001_ThenTheCloseGrantsAgainAndOpensThePaidFollowUp()
+    public void FreeTwo_SureGrantsAndMakesPet50001_ThenTheCloseOpensThePaidFollowUpWithoutGrantingAgain()
     {
         Play.Boot("GameScreen");
         Listen();
@@ -138,7 +143,7 @@ public class GiftTests : IProp
         Assert.NotNull(Engine.Find("Pet50001"));
         Engine.Wait(1.1f);
         Assert.False(Play.Shown("FreeTwoPackagePanel"));
-        Assert.Equal(40, Play.Prop(10042));
+        Assert.Equal(20, Play.Prop(10042));
         Assert.Equal(GiftState.ThirdPassSecondPropGift, Gifts.giftState);
         Assert.Equal("81", Play.Text("FirePackagePanel/ID"));
     }
