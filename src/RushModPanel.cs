@@ -239,10 +239,8 @@ public class RushModPanel : UIBoxBase,IProp
 
     public void UIImageDotListRefresh()
     {
-        // Every refresh makes the shown role the current one first, so the checks below always
-        // compare against itself, and BeginGameCtl later tests the unlock state of whichever role
-        // was last shown.
-        DataCenter.Instance.RoleDataHandle.curRoleID = OnshowRoleID;
+        // Browsing leaves the current role as it is; only the Use button makes the shown role the
+        // current one, and BeginGameCtl tests the unlock state of the current role.
         int i = 0;
         // Dots are matched by dictionary enumeration order, not by the sorted RoleIdList, so
         // roleList must have one entry per RoleStateDic entry in the same order.

@@ -7,7 +7,7 @@ public class RushModTests
 {
     static int ShownRole
     {
-        get { return DataCenter.Instance.RoleDataHandle.curRoleID; }
+        get { return int.Parse(Engine.Find("IdleStage").transform.GetChild(0).name.Substring(5)); }
     }
 
     static void AssertOneStageAndOneDotPerRole_OneLit()
@@ -57,6 +57,7 @@ public class RushModTests
         Open();
         Engine.Wait(5.1f);
         Assert.Equal(2101, ShownRole);
+        Assert.Equal(1101, DataCenter.Instance.RoleDataHandle.curRoleID);
         Play.Click("RushModPanel/RoleChoose/LeftBtn");
         Play.Click("RushModPanel/RoleChoose/LeftBtn");
         Assert.Equal(5101, ShownRole);
@@ -119,7 +120,7 @@ public class RushModTests
     }
 
     [Fact]
-    public void Begin_WithDropB0_StartsAnUnlockedRole_AndSaysALockedOneIsLocked()
+    public void Begin_WithDropB0_SaysALockedRoleIsLocked_AndStartsAnUnlockedOneOnceItIsUsed()
     {
         Open(3101);
         Play.Settings.DropB = 0;
@@ -129,6 +130,8 @@ public class RushModTests
 
         Play.Click("RushModPanel/RoleChoose/LeftBtn");
         Play.Click("RushModPanel/RoleChoose/LeftBtn");
+        Play.Click("RushModPanel/RoleChoose/UpRolebtn");
+        Assert.Equal(1101, DataCenter.Instance.RoleDataHandle.curRoleID);
         Play.Click("RushModPanel/BeginBtn");
         Assert.IsType<GSSelect>(GameStateManager.Instance.pCurrentGS);
         Assert.False(Play.Shown("RushModPanel"));
