@@ -25,8 +25,8 @@ public class MiscUIDOAnimation
 
     private static void HideTween()
     {
-        // This kills every tween tagged with the shared id, so presses that overlap on different
-        // buttons stop each other's tweens.
-        DOTween.Kill(MiscUIDOAnimation.BtnId, false);
+        // This completes and kills every tween tagged with the shared id, so a press that overlaps
+        // another ends at full size rather than stopping shrunk.
+        DOTween.Kill(MiscUIDOAnimation.BtnId, true);
     }
 }

@@ -33,6 +33,10 @@ namespace DG.Tweening
                 if (Equals(t.id, id))
                 {
                     running.Remove(t);
+                    if (complete)
+                    {
+                        t.target.localScale = t.to;
+                    }
                     if (complete && t.onComplete != null)
                     {
                         t.onComplete();
