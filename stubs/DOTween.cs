@@ -36,10 +36,10 @@ namespace DG.Tweening
                     if (complete)
                     {
                         t.target.localScale = t.to;
-                    }
-                    if (complete && t.onComplete != null)
-                    {
-                        t.onComplete();
+                        if (t.onComplete != null)
+                        {
+                            t.onComplete();
+                        }
                     }
                 }
             }
