@@ -14,19 +14,19 @@ public class MiscUIDOAnimation
 
     public static void BtnDownAnimation(GameObject go)
     {
-        MiscUIDOAnimation.BtnId = "1001";
+        BtnId = "1001";
         // The press snaps the scale down to 0.7 here so the tween below can grow it back to full
         // size in 0.1 seconds.
         go.transform.localScale = new Vector3(0.7f, 0.7f);
         go.transform.DOScale(Vector3.one, 0.1f)
-            .SetId<Tweener>(MiscUIDOAnimation.BtnId)
-            .OnComplete<Tweener>(new TweenCallback(MiscUIDOAnimation.HideTween));
+            .SetId(BtnId)
+            .OnComplete(HideTween);
     }
 
     private static void HideTween()
     {
         // This completes and kills every tween tagged with the shared id, so a press that overlaps
         // another ends at full size rather than stopping shrunk.
-        DOTween.Kill(MiscUIDOAnimation.BtnId, true);
+        DOTween.Kill(BtnId, true);
     }
 }
