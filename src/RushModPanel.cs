@@ -35,7 +35,7 @@ public class RushModPanel : UIBoxBase,IProp
     private int costTypeID;
     private int GameRoleCurNum = 1;
     private int ActivityOnlineFlag;
-    private bool it_Action;
+    private bool autoChangeRole;
 
     protected override void OnCreate()
     {
@@ -100,12 +100,12 @@ public class RushModPanel : UIBoxBase,IProp
             AudioManager.Instance.PlayAudio("UI_common_open", DataCenter.Instance.PlayerData.UICameraTrans, false, false, EnumDataDef.AudioType.Sound);
             AudioManager.Instance.PlayAudio("UI_main", DataCenter.Instance.PlayerData.UICameraTrans, true, false, EnumDataDef.AudioType.BgMusic);
         }
-        RandomLogic a = new RandomLogic();
+        RandomLogic randomLogic = new RandomLogic();
         // The stored DailyNum is kept while RandomArrayEffect accepts it and only regenerated
         // otherwise.
-        if (!a.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum))
+        if (!randomLogic.RandomArrayEffect(DataCenter.Instance.PlayerData.DailyNum))
         {
-            DataCenter.Instance.PlayerData.DailyNum = a.RandomArray(52101, 52122, 8);
+            DataCenter.Instance.PlayerData.DailyNum = randomLogic.RandomArray(52101, 52122, 8);
         }
         ShowPanel<CommonPanel>();
         RefreshOnShowRole();
@@ -222,14 +222,14 @@ public class RushModPanel : UIBoxBase,IProp
 
    IEnumerator ChangeRole()
     {
-        it_Action = true;
+        autoChangeRole = true;
         yield return new WaitForSeconds(ChangeRoleTime);
-        while (it_Action)
+        while (autoChangeRole)
         {
             OnSelectRoleClick_Right();
             if (GameRoleCurNum == DataCenter.Instance.RoleDataHandle.RoleStateDic.Count - 1)
             {
-                it_Action = false;
+                autoChangeRole = false;
             }
             yield return new WaitForSeconds(ChangeRoleTime);
                    
@@ -286,7 +286,7 @@ public class RushModPanel : UIBoxBase,IProp
     void OnSelectRoleClick(GameObject go)
     {
         GameCommand.StopBuyInforVoice();
-        it_Action = false;
+        autoChangeRole = false;
         for (int i = 0, max = RoleIdList.Count; i < max; i++)
         {
             if (OnshowRoleID == RoleIdList[i])
@@ -472,7 +472,7 @@ public class RushModPanel : UIBoxBase,IProp
             TaskPanel mTask = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TaskPanel>();
             if (mTask)
             {
-                mTask.SetStateData((object)TaskState.Achieve);
+                mTask.SetStateData(TaskState.Achieve);
                 mTask.Show();
             }
         }
@@ -482,7 +482,7 @@ public class RushModPanel : UIBoxBase,IProp
             TaskPanel mTask = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<TaskPanel>();
             if (mTask)
             {
-                mTask.SetStateData((object)TaskState.Day);
+                mTask.SetStateData(TaskState.Day);
                 mTask.Show();
             }
         }
@@ -490,7 +490,7 @@ public class RushModPanel : UIBoxBase,IProp
         {
             // The shop opens over this panel without hiding it, unlike the other navigation
             // buttons.
-            ShowPanel<ShopPanel>((object)ShopPage.Gift);
+            ShowPanel<ShopPanel>(ShopPage.Gift);
         }
         else if (go.name.Equals("ActivtyBtn"))
         {
