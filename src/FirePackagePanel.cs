@@ -281,8 +281,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
     		GConOB.ShowTime = Timer.CreateTimer(GConOB.showTime, ShowTimeAction, null);    
     		GConOB.EffectTfID3 = GConOB.PlayGetEffect();   
     		GameFinishPackageSendCoods();   
-    		PropTotalInfo tempPropTotalInfo3 = new PropTotalInfo (3123, Vector3.zero, 0, GameOtherInfo.PropInfo);       		       
-            MonoSingleton<PropManager>.Instance.PropDetailItem(tempPropTotalInfo3);
+            MonoSingleton<PropManager>.Instance.PropDetailItem(new PropTotalInfo(3123, Vector3.zero, 0, GameOtherInfo.PropInfo));
 
     		break;
     		

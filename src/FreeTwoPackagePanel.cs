@@ -143,8 +143,6 @@ public class FreeTwoPackagePanel : UIBoxBase
         
         GConOB.TXTID.SetText(id.ToString());        
         
-        Shopdata m_shopdata = ConfigDataT<Shopdata>.dataMap[id];
-
         GConOB.GiftBG.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/" + ConfigDataT<Shopdata>.dataMap[id].baseMapId));        
         GConOB.BGTitle.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/CommonIcon/" + ConfigDataT<Shopdata>.dataMap[id].giftTitleId));        
         GConOB.PayInfo.SetSprit(ObjectLoader.GetSpriteBySpriteHolder("Image/ShopPanel/" + ConfigDataT<Shopdata>.dataMap[id].costHintId));        
@@ -192,8 +190,7 @@ public class FreeTwoPackagePanel : UIBoxBase
                 GConOB.EffectTfID3 = GConOB.PlayGetEffect();
                 FreePackageSendCoods();
                 
-        		PropTotalInfo tempPropTotalInfo3 = new PropTotalInfo (3123, Vector3.zero, 0, GameOtherInfo.PropInfo);       		       
-                MonoSingleton<PropManager>.Instance.PropDetailItem(tempPropTotalInfo3);        
+                MonoSingleton<PropManager>.Instance.PropDetailItem(new PropTotalInfo(3123, Vector3.zero, 0, GameOtherInfo.PropInfo));        
                 
             }
         }   
