@@ -294,17 +294,18 @@ public class RolePackagePanel : UIBoxBase, IPurchase
 
     public void onPurchaseSuccessed(int type)
     {
-        // Only pay types 6 and 8 to 14 are handled here. Any other type, including 7, is ignored.
-        switch (type)
+        // Only the eight actions that SetStateData gives shops 61 to 68 are handled here. Any other
+        // type, BigDiamond included, is ignored.
+        switch ((EIAPAction)type)
         {
-            case 6:
-            case 8:
-            case 9:
-            case 10:
-            case 11:
-            case 12:
-            case 13:
-            case 14:
+            case EIAPAction.SuperDiamond:
+            case EIAPAction.GGPackage:
+            case EIAPAction.MonkeyPackage:
+            case EIAPAction.PetPackage:
+            case EIAPAction.SuperManPackage:
+            case EIAPAction.FeiFeiPackage:
+            case EIAPAction.StupidPackage:
+            case EIAPAction.TeacherPackage:
                 SingletonNoMono<SystemCaller>.Instance.PackageBuy_Click();
                 Hide();
                 AudioManager.Instance.PlayAudio("UI_reward", DataCenter.Instance.PlayerData.UICameraTrans, false, false, EnumDataDef.AudioType.Sound);
@@ -315,8 +316,8 @@ public class RolePackagePanel : UIBoxBase, IPurchase
                     this.ShowPanel<ReBornPanel>();
                 }
 
-                // Pay types 11, 12 and 13 also show the role-appear prop detail.
-                if(type == 12 || type == 13 || type == 11)
+                // The SuperMan, FeiFei and Stupid packs also show the role-appear prop detail.
+                if((EIAPAction)type == EIAPAction.FeiFeiPackage || (EIAPAction)type == EIAPAction.StupidPackage || (EIAPAction)type == EIAPAction.SuperManPackage)
                 {
                     PropTotalInfo info = new PropTotalInfo(3041, Vector3.zero, 0, EnumDataDef.GameOtherInfo.RoleAppear, 0);
                     MonoSingleton<PropManager>.Instance.PropDetailItem(info);
