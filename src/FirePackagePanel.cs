@@ -67,12 +67,12 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         PurchaseManager.Instance.RegisterNotify(this);
         // The coroutine runs on GameInterface, not on this panel. The level is paused 0.1 seconds
         // after the panel shows, measured in scaled time by WaitForSeconds, if it is still shown.
-        GameInterface.Instance.StartCoroutine(StartMethod(0.1f)); 
+        GameInterface.Instance.StartCoroutine(GameStopAfter(0.1f)); 
     }     
 
-    IEnumerator StartMethod(float clipLength)
+    IEnumerator GameStopAfter(float delay)
      {
-        yield return new WaitForSeconds(clipLength);
+        yield return new WaitForSeconds(delay);
         if (Application.loadedLevelName == "GameScreen" && pIsShow)
         {
             GameSceneManager.Instance.GameStop();
@@ -87,7 +87,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         buyTime = 0;        
         sureClick = false;        
         GConOB.SureClick = false;	
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
         GConOB.StartEffect();        
         
         GConOB.PayInfoWithButtonControl();        
@@ -98,7 +98,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         buyTime = 0;        
         sureClick = false;              
         GConOB.SureClick = false;  
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
         GConOB.StopEffect();   
         // Resumes the level only in GameScreen, matching the scene check made before pausing.
         if (Application.loadedLevelName == "GameScreen")
@@ -182,9 +182,9 @@ public class FirePackagePanel : UIBoxBase, IPurchase
     {        
         // One latch covers both buttons, so only the first click counts. It is cleared again by
         // onPurchaseFailed, OnShow and OnHide.
-        if(!GConOB.InfoDetail_small_lock)
+        if(!GConOB.ButtonClickLock)
         {
-            GConOB.InfoDetail_small_lock = true;
+            GConOB.ButtonClickLock = true;
             if (go.name.Equals ("CancelBtn"))        
             {            
                 AudioManager.Instance.PlayAudio("UI_common_close", DataCenter.Instance.PlayerData.UICameraTrans, false, false);
@@ -310,7 +310,7 @@ public class FirePackagePanel : UIBoxBase, IPurchase
         // failed purchase.
         buyTime = 0;             
         GConOB.SureClick = false;	
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
     }                
     #endregion    
 }

@@ -25,7 +25,7 @@ public class GiftControlObject
 
     public PackagePaymentInfo ppInfo;
     public bool SureClick;
-    public bool InfoDetail_small_lock;
+    public bool ButtonClickLock;
     public Dictionary<int, int> propDictionary;
     /// <summary>The timer that ends the reward display.</summary>
     public Timer ShowTime;
@@ -47,7 +47,7 @@ public class GiftControlObject
         ShowTime = null;
         propDictionary = null;
         SureClick = false;
-        InfoDetail_small_lock = false;
+        ButtonClickLock = false;
     }
 
     public void StartEffect()

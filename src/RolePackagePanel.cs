@@ -67,7 +67,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
         buyTime = 0f;
         sureClick = false;
         GConOB.SureClick = false;
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
         GConOB.StartEffect();
         GConOB.PayInfoWithButtonControl();
     }
@@ -78,7 +78,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
         buyTime = 0f;
         sureClick = false;
         GConOB.SureClick = false;
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
         GConOB.StopEffect();
 		MiscUIAnimationManager.Instance.StopEffect(GConOB.EffectTfID);
 
@@ -196,9 +196,9 @@ public class RolePackagePanel : UIBoxBase, IPurchase
     {
         // The first click on either button sets this lock, so further clicks on both buttons are
         // ignored. Only OnShow_Init, OnHide and onPurchaseFailed clear it.
-        if (!GConOB.InfoDetail_small_lock)
+        if (!GConOB.ButtonClickLock)
         {
-            GConOB.InfoDetail_small_lock = true;
+            GConOB.ButtonClickLock = true;
             if (go.name.Equals("CancelBtn"))
             {
                 AudioManager.Instance.PlayAudio("UI_common_close", DataCenter.Instance.PlayerData.UICameraTrans, false, false, EnumDataDef.AudioType.Sound);
@@ -339,7 +339,7 @@ public class RolePackagePanel : UIBoxBase, IPurchase
 	{
         buyTime = 0f;
         GConOB.SureClick = false;
-        GConOB.InfoDetail_small_lock = false;
+        GConOB.ButtonClickLock = false;
     }
 
     #endregion
